@@ -59,10 +59,11 @@ public class BoardController : MonoBehaviour {
         // first call gives 5 + 2 = 7.
         numberOfSnakes += gameState.level/2;
         count = Mathf.Floor(count);
-        // The cap of 13 leaves 12 free cells, so the random retry loop always terminates.
-        if(numberOfSnakes > 13)
+        // The cap of 12 leaves 13 free cells, room for the at most 13 triples and doubles, so the
+        // random retry loops always terminate.
+        if(numberOfSnakes > 12)
         {
-            numberOfSnakes = 13;
+            numberOfSnakes = 12;
         }
         // Retries until it hits a cell that is not yet a monster, so exactly numberOfSnakes
         // distinct cells end up as monsters.

@@ -14,11 +14,11 @@ public class MarkerController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Only objects tagged "Marker" look up a parent renderer; Update relies on this being set
-        // for them.
+        // Only objects tagged "Marker" look up their parent's chest renderer; Update relies on this
+        // being set for them.
         if(this.gameObject.tag == "Marker")
         {
-            tileSpriteRenderer = gameObject.transform.parent.GetComponent<SpriteRenderer>();
+            tileSpriteRenderer = gameObject.transform.parent.Find("Chest").GetComponent<SpriteRenderer>();
         }
 	}
 	

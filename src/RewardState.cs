@@ -63,7 +63,7 @@ public class RewardState : MonoBehaviour {
             // tap resolves both tiles.
             if (tileHitAmount == 0)
             {
-                lastTileSprite = touchRay.collider.gameObject.GetComponent<SpriteRenderer>();
+                lastTileSprite = tileSprite;
                 lastTileCollider = touchRay.collider.gameObject.GetComponent<Collider2D>();
                 lastTileReward = touchRay.collider.gameObject.GetComponentInChildren<RewardController>();
                 tileSprite.color = Color.black;

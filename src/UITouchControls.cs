@@ -63,6 +63,7 @@ public class UITouchControls : MonoBehaviour {
 
     public void ExitPress()
     {
+        Application.Quit();
     }
 
     public void MenuExitPress()
