@@ -39,6 +39,21 @@ static class Play
         Wait(0.5f);
     }
 
+    public static void Click((int x, int y) tile)
+    {
+        Click(tile.x, tile.y);
+    }
+
+    /// <summary>
+    /// Loads a floor at the given level through the kept GameState, or fails if it doesn't come.
+    /// </summary>
+    public static void LoadFloor(int level)
+    {
+        State.level = level;
+        SceneManager.LoadScene(1);
+        Assert.True(System.Threading.Tasks.Task.Run(() => Wait(0.1f)).Wait(10000), "floor " + level + " never loads");
+    }
+
     public static T Find<T>(string tag) where T : Component
     {
         return GameObject.FindGameObjectWithTag(tag).GetComponent<T>();
@@ -57,6 +72,16 @@ static class Play
     public static string Score
     {
         get { return Find<UnityEngine.UI.Text>("Level Score").text; }
+    }
+
+    public static string Label(string name)
+    {
+        return Engine.Objects.First(o => o.name == name).GetComponent<UnityEngine.UI.Text>().text;
+    }
+
+    public static SpriteRenderer Button(int x, int y)
+    {
+        return Physics2D.Raycast(new Vector2(x, y), Vector2.zero).collider.GetComponent<SpriteRenderer>();
     }
 
     /// <summary>
