@@ -57,7 +57,7 @@ namespace UnityEngine
             {
                 int index = sceneToLoad;
                 sceneToLoad = -1;
-                foreach (GameObject gameObject in objects.ToArray().Where(o => !Root(o).kept))
+                foreach (GameObject gameObject in objects.ToArray().Where(o => o.transform.parent == null && !o.kept))
                 {
                     Remove(gameObject);
                 }
@@ -75,11 +75,6 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Running(bool started)
         {
             return behaviours.ToArray().Where(b => b.awoken && b.started == started && !b.gameObject.destroyed && b.enabled && b.gameObject.activeInHierarchy);
-        }
-
-        static GameObject Root(GameObject gameObject)
-        {
-            return gameObject.transform.parent == null ? gameObject : Root(gameObject.transform.parent.gameObject);
         }
 
         internal static void Remove(GameObject gameObject)
