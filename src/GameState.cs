@@ -83,7 +83,7 @@ public class GameState : MonoBehaviour {
         // The level score is added to the total before resetVariables clears it.
         globalScore += levelScore;
         resetVariables();
-        globalScoreText.text = "Total: " + levelScore;
+        globalScoreText.text = "Total: " + globalScore;
         lives++;
         level++;
 		// The scene load happens before fadeToScreen is started.

@@ -53,7 +53,7 @@ public class TouchControls : MonoBehaviour {
             }
         }
 
-        if (Input.GetMouseButtonDown(0)) 
+        if (Input.GetMouseButtonDown(0) && touchControlsEnabled)
         {
             Vector3 touchPoint1 = Input.mousePosition;
             touchPoint1 = Camera.main.ScreenToWorldPoint(touchPoint1);

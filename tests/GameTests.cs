@@ -91,7 +91,10 @@ public class GameTests
     public void AMonsterCostsALifeAndWithNoneLeftStartsOver()
     {
         Play.Load(1);
+        var three = Play.Tiles(3)[0];
         Play.Click(Play.Tiles(10)[0]);
+        Play.Click(three);
+        Assert.True(Play.Chest(three).enabled);
         Play.Wait(2);
         GameState state = Play.State;
         Assert.Equal(2, state.lives);
