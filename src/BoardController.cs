@@ -58,7 +58,6 @@ public class BoardController : MonoBehaviour {
         // numberOfSnakes is a field, so the per-level bonus stacks on each call; with level 4 the
         // first call gives 5 + 2 = 7.
         numberOfSnakes += gameState.level/2;
-        count = Mathf.Floor(count);
         // The cap of 12 leaves 13 free cells, room for the at most 13 triples and doubles, so the
         // random retry loops always terminate.
         if(numberOfSnakes > 12)
@@ -140,7 +139,7 @@ public class BoardController : MonoBehaviour {
         int count = 0;
         for (int i = 0; i < boardSize; i++)
         {
-            RewardController rewardCont = realBoard[collumn + 5*i].GetComponent<RewardController>();
+            RewardController rewardCont = realBoard[collumn + boardSize*i].GetComponent<RewardController>();
             if (board[collumn, i] == target && !rewardCont.rewardClaimed)
             {
                 count += board[collumn, i];
@@ -154,7 +153,7 @@ public class BoardController : MonoBehaviour {
         int count = 0;
         for (int i = 0; i < boardSize; i++)
         {
-            RewardController rewardCont = realBoard[i + 5*row].GetComponent<RewardController>();
+            RewardController rewardCont = realBoard[i + boardSize*row].GetComponent<RewardController>();
             if (board[i, row] == target && !rewardCont.rewardClaimed)
             {
                 count += board[i, row];
@@ -165,55 +164,53 @@ public class BoardController : MonoBehaviour {
 
     public void WriteLabels()
     {
-        for(int i = 0; i < 5; i++)
+        for(int i = 0; i < boardSize; i++)
         {
 			// Gem clue is the sum of unclaimed 1s, 2s and 3s; monster clue is the monster sum
 			// divided by 10, which gives the count.
 			gemRows [i].text = (tallyRow (1, i)+ tallyRow (2, i) + tallyRow (3, i)).ToString();
-			snakeRows [i].text = (tallyRow (10, i) / 10).ToString ();
+			snakeRows [i].text = (tallyRow (snake, i) / snake).ToString ();
             gemCollumns[i].text = (tallyCollumn(1, i) + tallyCollumn(2, i) + tallyCollumn(3, i)).ToString();
-            snakeCollumns[i].text = (tallyCollumn(10, i) / 10).ToString();
+            snakeCollumns[i].text = (tallyCollumn(snake, i) / snake).ToString();
         }
     }
 
     void SwapSprites()
     {
-        for (int row = 0; row < 5; row++)
+        for (int x = 0; x < boardSize; x++)
         {
-            for (int collumn = 0; collumn < 5; collumn++)
+            for (int y = 0; y < boardSize; y++)
             {
-                // Here "row" is the first board index, which is x, so this is the same x + 5*y
-                // mapping that the tallies use.
-                RewardController rewardScript = realBoard[row + 5 * collumn].GetComponent<RewardController>();
-                SpriteRenderer tileSprite = realBoard[row + 5 * collumn].GetComponent<SpriteRenderer>();
-                Animator anim = realBoard[row + 5 * collumn].GetComponent<Animator>();
+                RewardController rewardScript = realBoard[x + boardSize * y].GetComponent<RewardController>();
+                SpriteRenderer tileSprite = realBoard[x + boardSize * y].GetComponent<SpriteRenderer>();
+                Animator anim = realBoard[x + boardSize * y].GetComponent<Animator>();
                 // 1s and monsters set oneOrSnake, which excludes them from the win check; both
                 // have their sprite renderer disabled here.
-                if (board[row, collumn] == 1)
+                if (board[x, y] == 1)
                 {
                     rewardScript.rewardAmount = 1;
                     rewardScript.oneOrSnake = true;
                     tileSprite.enabled = false;
                 }
-                else if (board[row, collumn] == 2)
+                else if (board[x, y] == 2)
                 {
                     tileSprite.sprite = tileSprite2;
                     rewardScript.rewardAmount = 2;
-                    anim.SetInteger("RewardValue", board[row, collumn]);
+                    anim.SetInteger("RewardValue", board[x, y]);
                 }
-                else if (board[row, collumn] == 3)
+                else if (board[x, y] == 3)
                 {
                     tileSprite.sprite = tileSprite3;
                     rewardScript.rewardAmount = 3;
-                    anim.SetInteger("RewardValue", board[row, collumn]);
+                    anim.SetInteger("RewardValue", board[x, y]);
                 }
-                else if (board[row, collumn] == snake)
+                else if (board[x, y] == snake)
                 {
                     tileSprite.sprite = tileSpriteSnake;
                     rewardScript.rewardAmount = snake;
                     rewardScript.oneOrSnake = true;
                     tileSprite.enabled = false;
-                    anim.SetInteger("RewardValue", board[row, collumn]);
+                    anim.SetInteger("RewardValue", board[x, y]);
                 }
             }
         }

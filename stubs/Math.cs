@@ -41,11 +41,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Floor(float f)
-        {
-            return (float)System.Math.Floor(f);
-        }
-
         public static float Ceil(float f)
         {
             return (float)System.Math.Ceiling(f);
