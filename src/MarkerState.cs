@@ -28,14 +28,14 @@ public class MarkerState : MonoBehaviour {
     public bool SetMarker(RaycastHit2D touchRay)
     {
         markerController = touchRay.collider.gameObject.GetComponent<MarkerController>();
-        SpriteRenderer tileSpriteRenderer = touchRay.collider.gameObject.GetComponent<SpriteRenderer>();
-        if(tileSpriteRenderer.color == Color.white)
+        SpriteRenderer markerSpriteRenderer = touchRay.collider.gameObject.GetComponent<SpriteRenderer>();
+        if(markerSpriteRenderer.color == Color.white)
         {
-            tileSpriteRenderer.color = Color.black;
+            markerSpriteRenderer.color = Color.black;
         }
         else
         {
-            tileSpriteRenderer.color = Color.white;
+            markerSpriteRenderer.color = Color.white;
         }
         if (!markerController.markerSet)
         {
