@@ -87,13 +87,13 @@ public class PowerUpState : MonoBehaviour {
     {
         if(usedPowerUp == scorePowerUp)
         {
-            SpriteRenderer powerUpSprite = powerUpScore.gameObject.GetComponent<SpriteRenderer>();
+            SpriteRenderer powerUpSprite = powerUpScore.GetComponent<SpriteRenderer>();
             powerUpSprite.color = Color.green;
             powerUpScoreUsed = true;
         }
         else if(usedPowerUp == snakePowerUp)
         {
-            SpriteRenderer powerUpSprite = powerUpSnake.gameObject.GetComponent<SpriteRenderer>();
+            SpriteRenderer powerUpSprite = powerUpSnake.GetComponent<SpriteRenderer>();
             powerUpSprite.color = Color.green;
             powerUpSnakeUsed = true;
         }

@@ -36,8 +36,8 @@ public class RewardState : MonoBehaviour {
 
     public void TileBreak(RaycastHit2D touchRay)
     {
-        tileSprite = (touchRay.collider.transform.Find("Chest")).GetComponent<SpriteRenderer>();
-        Animator anim = (touchRay.collider.transform.Find("Chest")).GetComponent<Animator>();
+        tileSprite = touchRay.collider.transform.Find("Chest").GetComponent<SpriteRenderer>();
+        Animator anim = touchRay.collider.transform.Find("Chest").GetComponent<Animator>();
         tileCollider = touchRay.collider.gameObject.GetComponent<Collider2D>();
         rewardController = touchRay.collider.gameObject.GetComponentInChildren<RewardController>();
         rewardAnimator = touchRay.collider.gameObject.GetComponentInChildren<Animator>();
@@ -47,7 +47,7 @@ public class RewardState : MonoBehaviour {
         {   
             if(rewardController.rewardAmount != 10)
             {
-                ((touchRay.collider.transform.Find("Reward"))).GetComponent<RewardController>().RemoveChest(anim, tileSprite);
+                touchRay.collider.transform.Find("Reward").GetComponent<RewardController>().RemoveChest(anim, tileSprite);
             }
             else
             {

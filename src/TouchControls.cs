@@ -55,9 +55,8 @@ public class TouchControls : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(0) && touchControlsEnabled)
         {
-            Vector3 touchPoint1 = Input.mousePosition;
-            touchPoint1 = Camera.main.ScreenToWorldPoint(touchPoint1);
-            touchRay = Physics2D.Raycast(touchPoint1, Vector2.zero);
+            touchPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            touchRay = Physics2D.Raycast(touchPoint, Vector2.zero);
             if (touchRay.collider != null)
             {
                 if (touchRay.collider.tag == "Tile" && !markerMode)
